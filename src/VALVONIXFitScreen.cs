@@ -1,0 +1,30 @@
+using UnityEngine;
+
+[RequireComponent(typeof(SpriteRenderer))]
+public class VALVONIXFitScreen : MonoBehaviour
+{
+    SpriteRenderer mSpriteRenderer;
+
+    /// <summary>
+    /// Sprite bounds in the sprite's own units, ignoring transform scale. A sprite must be
+    /// assigned.
+    /// </summary>
+    Vector2 mSpriteSize
+    {
+        get
+        {
+            return mSpriteRenderer.sprite.bounds.size;
+        }
+    }
+
+    void Awake()
+    {
+        mSpriteRenderer = GetComponent<SpriteRenderer>();
+    }
+
+	// Use this for initialization
+	void Start ()
+    {
+	
+	}
+}
