@@ -11,8 +11,14 @@ public class JFKIAPManager:VALVONIXSingletonClass<JFKIAPManager> {
 	const int GET_10_SHUFFLE = 10;
 	const int GET_30_SHUFFLE = 30;
 
+	/// <summary>
+	/// Only remove ads has an effect: the game keeps no count of finds or shuffles.
+	/// </summary>
 	public void SuccessBuyIAP(eIAPStoreType IAPStoreType ){
-
+		if (IAPStoreType == eIAPStoreType.eIAPStoreTypeRemoveAds) {
+			VALVONIXGameManager.mGRemoveAds = true;
+			VALVONIXAdsManager.Instance.removeAdsEvent ();
+		}
 	}
 
 

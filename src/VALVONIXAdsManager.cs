@@ -72,6 +72,9 @@ public class VALVONIXAdsManager : VALVONIXSingletonClass<VALVONIXAdsManager>
         mInterstitial = new VALVONIXAdsInterstitial();
         mInterstitial.initInterstitial();
 
+        mVideoRewardSkippAble = new VALVONIXAdsVideoRewardSkippAble();
+        mVideoRewardSkippAble.initVideoRewardSkippAble();
+
         // reward video non skipable
         mVideoRewardNonSkippAble = new VALVONIXAdsRewardVideoNonSkipAble();
         mVideoRewardNonSkippAble.initRewardVideoNonSkippAble();

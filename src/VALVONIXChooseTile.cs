@@ -72,8 +72,51 @@ public class VALVONIXChooseTile : VALVONIXObjectPool
         }
     }
 
+    /// <summary>
+    /// Fills mGroupArray with the shape's cells in grid steps (x right, y up) from the anchor cell
+    /// (0,0). Lines and squares grow right and up from it; a corner's arms grow from its elbow.
+    /// </summary>
     public void setGridArray(eGroupType groupType)
     {
+        mGroupType = groupType;
+        mGroupArray.Clear();
+        if (groupType >= eGroupType.eGroupTypeCornerThreeBottomLeft)
+        {
+            int turn = groupType - eGroupType.eGroupTypeCornerThreeBottomLeft;
+            int armLength = turn < 4 ? 1 : 2;
+            // Turns 0 to 3 put the elbow bottom left, bottom right, top right, top left.
+            int dirX = (turn % 4 == 0 || turn % 4 == 3) ? 1 : -1;
+            int dirY = turn % 4 < 2 ? 1 : -1;
+            mGroupArray.Add(new VALVONIXGroupArray { x = 0, y = 0 });
+            for (int i = 1; i <= armLength; i++)
+            {
+                mGroupArray.Add(new VALVONIXGroupArray { x = i * dirX, y = 0 });
+                mGroupArray.Add(new VALVONIXGroupArray { x = 0, y = i * dirY });
+            }
+            return;
+        }
+        int width = 1;
+        int height = 1;
+        switch (groupType)
+        {
+            case eGroupType.eGroupTypeTwoHorizontal: width = 2; break;
+            case eGroupType.eGroupTypeTwoVertical: height = 2; break;
+            case eGroupType.eGroupTypeThreeHorizontal: width = 3; break;
+            case eGroupType.eGroupTypeThreeVertical: height = 3; break;
+            case eGroupType.eGroupTypeFourHorizontal: width = 4; break;
+            case eGroupType.eGroupTypeFourVertical: height = 4; break;
+            case eGroupType.eGroupTypeFiveHorizontal: width = 5; break;
+            case eGroupType.eGroupTypeFiveVertical: height = 5; break;
+            case eGroupType.eGroupTypeSquareTwo: width = 2; height = 2; break;
+            case eGroupType.eGroupTypeSquareThree: width = 3; height = 3; break;
+        }
+        for (int y = 0; y < height; y++)
+        {
+            for (int x = 0; x < width; x++)
+            {
+                mGroupArray.Add(new VALVONIXGroupArray { x = x, y = y });
+            }
+        }
     }
 
     public void updateTileImage(eTileType tileType)

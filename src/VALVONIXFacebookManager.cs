@@ -315,7 +315,25 @@ public class VALVONIXFacebookManager : VALVONIXSingletonClass<VALVONIXFacebookMa
 		FB.LogInWithPublishPermissions(new List<string>(){"publish_actions"});
 	}
 
+	/// <summary>
+	/// On success raises the login and connect events and asks the Graph API for id, first name,
+	/// birthday and gender; otherwise raises the failed event.
+	/// </summary>
 	void callFBLoginReadPermissions() {
+		FB.LogInWithReadPermissions(new List<string>(){"public_profile","email","user_birthday"}, delegate (ILoginResult result) {
+			if (FB.IsLoggedIn) {
+				if (mFacebookSuccessLoginEvent != null)
+					mFacebookSuccessLoginEvent ();
+				if (mFacebookConnectEvent != null)
+					mFacebookConnectEvent (true);
+				FB.API ("/me?fields=id", HttpMethod.GET, fetchId);
+				FB.API ("/me?fields=first_name", HttpMethod.GET, fetchName);
+				FB.API ("/me?fields=birthday", HttpMethod.GET, fetchBirthday);
+				FB.API ("/me?fields=gender", HttpMethod.GET, fetchGender);
+			} else if (mFacebookFailedLoginEvent != null) {
+				mFacebookFailedLoginEvent ();
+			}
+		});
 	}
 
 	/// <summary>

@@ -25,6 +25,9 @@ public class VALVONIXFitScreen : MonoBehaviour
 	// Use this for initialization
 	void Start ()
     {
-	
+        // The larger of the two ratios for both axes, so the sprite covers the screen unstretched.
+        Vector2 world = VALVONIXUtil.getWorldScreen();
+        float scale = Mathf.Max(world.x / mSpriteSize.x, world.y / mSpriteSize.y);
+        transform.localScale = new Vector3(scale, scale, 1);
 	}
 }

@@ -38,8 +38,8 @@ public class VALVONIXGameUtil : MonoBehaviour
         }
 
         // Only reached for double.MaxValue or infinity, and it clamps to MaxValue. Dividing by
-        // 1000 until below 1000 gives 102 steps, and that count is used directly as the suffix
-        // index here.
+        // 1000 until below 1000 gives 102 steps, so the suffix is position - 2 as below: index
+        // 100, "UC".
         if (value >= double.MaxValue)
         {
             value = double.MaxValue;
@@ -51,7 +51,7 @@ public class VALVONIXGameUtil : MonoBehaviour
                 value /= 1000;
             }
             // In the format "0.#.#" the second dot is taken as a literal, not a decimal point.
-            return string.Format("{0} {1}", string.Format("{0:0.#.#}", value), gAnnotationArray[position]);
+            return string.Format("{0} {1}", string.Format("{0:0.#.#}", value), gAnnotationArray[position - 2]);
         }
         // Each loop step is one thousandfold, and the table starts at million (1000^2), so the
         // suffix is position - 2. For example, 2,500,000 becomes 2.5 after 2 steps and gets index
@@ -129,7 +129,7 @@ public class VALVONIXGameUtil : MonoBehaviour
                 position++;
                 value /= 1000;
             }
-            return string.Format("{0} {1}", string.Format("{0:0.#.#}", value), gAnnotationArray[position]);
+            return string.Format("{0} {1}", string.Format("{0:0.#.#}", value), gAnnotationArray[position - 2]);
         }
         if (value >= 1000000) // Million to above
         {
@@ -181,7 +181,7 @@ public class VALVONIXGameUtil : MonoBehaviour
     /// <summary>
     /// Index 0 is million, and each next entry is 1000 times larger. Both formatters index this
     /// list directly, so reordering, inserting or removing entries changes every suffix shown. The
-    /// list must have at least 103 entries for the double.MaxValue branch.
+    /// double.MaxValue branch uses index 100, the last entry.
     /// </summary>
     public static void insertAnnotation()
     {

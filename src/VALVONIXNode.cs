@@ -57,10 +57,10 @@ public class VALVONIXNode  {
 	}
 
 	/// <summary>
-	/// Always returns 0, so getTile always returns the first tile.
+	/// The node's index in a list kept row by row, x + 10 * y, as the board keeps its cells.
 	/// </summary>
 	public int getTileIndex(VALVONIXNode node){
-		return 0;
+		return node.mGridX + 10 * node.mGridY;
 	}
 
 	public VALVONIXTile getTile(List<VALVONIXTile> tileArray){
