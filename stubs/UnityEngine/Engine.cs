@@ -197,7 +197,7 @@ namespace UnityEngine
 		public bool loop;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; Debug.Log("AudioSource plays " + (clip ? clip.name : "nothing") + (loop ? " (loop)" : "")); }
-		public void Stop() { isPlaying = false; }
+		public void Stop() { isPlaying = false; Debug.Log("AudioSource stops " + (clip ? clip.name : "nothing")); }
 		public void PlayOneShot(AudioClip oneShot) { Debug.Log("AudioSource plays " + oneShot.name); }
 	}
 }
