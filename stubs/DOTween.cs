@@ -60,7 +60,7 @@ namespace DG.Tweening
 
 		internal override float duration { get { return mDuration; } }
 		internal override void start() { mFrom = mGetter(); }
-		internal override void goTo(float t) { mSetter(mDuration <= 0 ? mTo : Vector3.Lerp(mFrom, mTo, t / mDuration)); }
+		internal override void goTo(float t) { mSetter(t >= mDuration ? mTo : Vector3.Lerp(mFrom, mTo, t / mDuration)); }
 	}
 
 	public class Sequence : Tween

@@ -55,9 +55,6 @@ public class VALVONIXTestGame : IDisposable
 
 	public string output { get { return mOutput.ToString(); } }
 
-	/// <summary>Screen pixels of the board cell at column x, row y (0,0 bottom left).</summary>
-	public static string cell(int x, int y) { return (54 + 108 * x) + " " + (473 + 108 * y); }
-
 	/// <summary>Replaces the waiting pieces with the given ones, in slots -1, 0 and 1.</summary>
 	public void pieces(params eGroupType[] groups)
 	{
@@ -77,6 +74,19 @@ public class VALVONIXTestGame : IDisposable
 		Vector3 target = Camera.main.WorldToViewportPoint(VALVONIXBoardManager.Instance.mBackgroundTileArray[x + 10 * y].transform.position);
 		float dx = (target.x - anchor.x) * 1080, dy = (target.y - anchor.y) * 1920;
 		play("move " + (int)(grab.x * 1080 + dx) + " " + (int)(grab.y * 1920 + dy), "up " + (int)(grab.x * 1080 + dx) + " " + (int)(grab.y * 1920 + dy));
+	}
+
+	/// <summary>Saves a board for the game to load when it starts: the cells that the rule picks
+	/// hold blue gems, and the given pieces wait in slots -1, 0 and 1.</summary>
+	public VALVONIXTestGame saveBoard(Func<int, int, bool> filled, params eGroupType[] groups)
+	{
+		VALVONIXSaveManager.VALVONIXBoardData data = new VALVONIXSaveManager.VALVONIXBoardData();
+		for (int i = 0; i < 100; i++)
+			if (filled(i % 10, i / 10)) data.mTileArray.AddRange(new[] { i, (int)eTileType.eTileTypeBlue });
+		for (int i = 0; i < groups.Length; i++)
+			data.mChooseArray.AddRange(new[] { (int)groups[i], (int)eTileType.eTileTypeRed, i - 1 });
+		ES2.Save(data, "BoardData");
+		return this;
 	}
 
 	public bool occupied(int x, int y) { return VALVONIXBoardManager.Instance.mBackgroundTileArray[x + 10 * y].mIsOccupied; }
