@@ -18,12 +18,7 @@ public static class Program
 		Application.persistentDataPath = args.Length > 0 ? args[0] : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "BlockPuzzleJewel");
 		Directory.CreateDirectory(Application.persistentDataPath);
 		if (args.Length > 1) UnityEngine.Random.InitState(int.Parse(args[1]));
-		Host.Reset();
-		VALVONIXExampleScene.build();
-		Host.RunFrame();
-		Host.Send("OnApplicationFocus", true);
-		Host.Send("OnApplicationPause", false);
-		Host.Run(2);
+		start();
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
@@ -33,6 +28,18 @@ public static class Program
 			play(word);
 		}
 		Host.Send("OnApplicationQuit");
+	}
+
+	/// <summary>Builds the scene, and runs it as the player starts an app on Android, until the
+	/// board has settled.</summary>
+	public static void start()
+	{
+		Host.Reset();
+		VALVONIXExampleScene.build();
+		Host.RunFrame();
+		Host.Send("OnApplicationFocus", true);
+		Host.Send("OnApplicationPause", false);
+		Host.Run(2);
 	}
 
 	/// <summary>Plays one line and the frames that it needs.</summary>

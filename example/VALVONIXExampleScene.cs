@@ -51,7 +51,7 @@ public static class VALVONIXExampleScene
 		// Canvas
 		GameObject canvas = root("GameCanvas", typeof(RectTransform));
 		canvas.tag = "GameCanvas";
-		canvas.transform.position = new Vector3(Screen.width / 2, Screen.height / 2);
+		canvas.transform.position = new Vector2(Screen.width / 2, Screen.height / 2);
 		((RectTransform)canvas.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
 		canvas.AddComponent<VALVONIXGameCanvas>();
 		node("GameEffectUI", canvas.transform, typeof(RectTransform)).AddComponent<VALVONIXGameEffectUI>().mScoreTextPool = scorePrefab;

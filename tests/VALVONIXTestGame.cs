@@ -28,15 +28,10 @@ public class VALVONIXTestGame : IDisposable
 	}
 
 	/// <summary>Builds the scene and runs it until the board has settled.</summary>
-	public VALVONIXTestGame start(int seed = 1)
+	public VALVONIXTestGame start()
 	{
-		UnityEngine.Random.InitState(seed);
-		Host.Reset();
-		VALVONIXExampleScene.build();
-		Host.RunFrame();
-		Host.Send("OnApplicationFocus", true);
-		Host.Send("OnApplicationPause", false);
-		Host.Run(2);
+		UnityEngine.Random.InitState(1);
+		Program.start();
 		return this;
 	}
 

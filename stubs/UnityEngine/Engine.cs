@@ -80,7 +80,7 @@ namespace UnityEngine
 	/// <summary>A blank sprite one world unit square.</summary>
 	public class Sprite : Object
 	{
-		public Bounds bounds = new Bounds(Vector3.zero, new Vector3(1, 1, 0));
+		public Bounds bounds = new Bounds { size = new Vector3(1, 1, 0) };
 	}
 
 	public class SpriteRenderer : Component

@@ -29,7 +29,6 @@ namespace UnityEngine
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * t; }
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
@@ -61,12 +60,9 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public const float PI = (float)Math.PI;
 		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
-		public static float Clamp01(float value) { return Clamp(value, 0, 1); }
-		public static float Sin(float f) { return (float)Math.Sin(f); }
 	}
 
 	public static class Random
@@ -75,7 +71,6 @@ namespace UnityEngine
 		public static void InitState(int seed) { mRandom = new System.Random(seed); }
 		/// <summary>From min up to, not including, max.</summary>
 		public static int Range(int min, int max) { return mRandom.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)mRandom.NextDouble() * (max - min); }
 	}
 
 	public struct Rect
@@ -86,7 +81,6 @@ namespace UnityEngine
 
 	public struct Bounds
 	{
-		public Vector3 center, size;
-		public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
+		public Vector3 size;
 	}
 }

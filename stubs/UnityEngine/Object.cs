@@ -62,8 +62,6 @@ namespace UnityEngine
 		public int layer;
 		public Transform transform { get; internal set; }
 
-		public GameObject() : this("New Game Object") { }
-
 		/// <summary>Pass typeof(RectTransform) to make a UI object.</summary>
 		public GameObject(string name, params Type[] components)
 		{
