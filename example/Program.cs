@@ -18,6 +18,8 @@ public static class Program
 		Application.persistentDataPath = args.Length > 0 ? args[0] : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "BlockPuzzleJewel");
 		Directory.CreateDirectory(Application.persistentDataPath);
 		if (args.Length > 1) UnityEngine.Random.InitState(int.Parse(args[1]));
+		// The Facebook account signed in on the device.
+		Facebook.Unity.FB.Profile = new System.Collections.Generic.Dictionary<string, object> { { "id", "1000" }, { "first_name", "Sam" }, { "birthday", "1990" }, { "gender", "female" } };
 		start();
 		string line;
 		while ((line = Console.ReadLine()) != null)
