@@ -85,14 +85,16 @@ namespace DG.Tweening
 			return this;
 		}
 
+		/// <summary>At the sequence's end every tween in it ends, whatever the rounding.</summary>
 		internal override void goTo(float t)
 		{
+			bool end = t >= duration;
 			for (int i = 0; i < mItems.Count; i++)
 			{
 				var item = mItems[i];
 				if (t < item.at || mFired.Contains(i)) continue;
 				if (item.tween == null) { mFired.Add(i); item.callback(); continue; }
-				float local = Math.Min(t - item.at - item.tween.mDelay, item.tween.duration);
+				float local = end ? item.tween.duration : Math.Min(t - item.at - item.tween.mDelay, item.tween.duration);
 				if (local < 0) continue;
 				if (!item.tween.mStarted) { item.tween.mStarted = true; item.tween.start(); }
 				item.tween.goTo(local);

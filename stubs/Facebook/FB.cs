@@ -61,6 +61,8 @@ namespace Facebook.Unity
 		public static List<string> RequestRecipients = new List<string>();
 		/// <summary>Host/test hook: the app link Url that GetAppLink and FetchDeferredAppLinkData answer.</summary>
 		public static string AppLinkUrl = "";
+		/// <summary>Host/test hook: the user turns the login down.</summary>
+		public static bool RefuseLogin;
 
 		static int sPostCount;
 
@@ -72,6 +74,10 @@ namespace Facebook.Unity
 		{
 			IsInitialized = false;
 			AccessToken.CurrentAccessToken = null;
+			Profile = new Dictionary<string, object>();
+			RequestRecipients.Clear();
+			AppLinkUrl = "";
+			RefuseLogin = false;
 		}
 
 		static void answer<T>(FacebookDelegate<T> callback, Result result, string call) where T : IResult
@@ -109,6 +115,11 @@ namespace Facebook.Unity
 		/// <summary>Grants the permissions asked for, added to those already granted.</summary>
 		static void logIn(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback, string call)
 		{
+			if (RefuseLogin)
+			{
+				answer(callback, new Result(new Dictionary<string, object>()) { Cancelled = true }, call);
+				return;
+			}
 			IEnumerable<string> granted = AccessToken.CurrentAccessToken?.Permissions ?? new string[0];
 			object id;
 			AccessToken token = new AccessToken {

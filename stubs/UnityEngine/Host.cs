@@ -99,13 +99,13 @@ namespace UnityEngine
 			return mMethods[(type, name, parameters)] = method;
 		}
 
-		/// <summary>Calls the named method with the value, or with nothing when it takes no argument.</summary>
+		/// <summary>Calls the named method with the value, or with nothing when there is no value or
+		/// the method takes none.</summary>
 		internal static bool invoke(Component c, string name, object value)
 		{
 			if (!(c is MonoBehaviour)) return false;
-			MethodInfo method = findMethod(c.GetType(), name, 1);
-			if (method != null) return call(c, name, new[] { value });
-			return findMethod(c.GetType(), name, 0) != null && call(c, name, null);
+			if (value != null && findMethod(c.GetType(), name, 1) != null) return call(c, name, new[] { value });
+			return call(c, name, null) || call(c, name, new[] { value });
 		}
 
 		static bool call(Component c, string name, object[] args)
