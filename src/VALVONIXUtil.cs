@@ -18,6 +18,14 @@ public class VALVONIXUtil
     {
         Texture2D image = Resources.Load<Texture2D>(name);
         Texture2D texture = new Texture2D(width, height);
+        for (int y = 0; y < height; y++)
+        {
+            for (int x = 0; x < width; x++)
+            {
+                texture.SetPixel(x, y, image.GetPixelBilinear((float)x / width, (float)y / height));
+            }
+        }
+        texture.Apply();
         return texture.EncodeToPNG();
     }
 }

@@ -97,6 +97,9 @@ namespace UnityEngine
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 		public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
 		public void ReadPixels(Rect source, int destX, int destY) { }
+		/// <summary>The texture keeps no pixels: each one reads blank, and a set pixel is not kept.</summary>
+		public Color GetPixelBilinear(float u, float v) { return new Color(); }
+		public void SetPixel(int x, int y, Color color) { }
 		public void Apply() { }
 
 		/// <summary>A valid PNG of the texture's size; its pixels are blank.</summary>
