@@ -32,13 +32,13 @@ public class VALVONIXBlockSpawnManager : VALVONIXSingletonClass<VALVONIXBlockSpa
 		switch (index)
 		{
 		case -1:
-			choosTIle.transform.position = new Vector2(choosTIle.transform.position.x + 5, choosTIle.transform.position.y);
+			choosTIle.transform.position = new Vector2(choosTIle.transform.position.x - 5, choosTIle.transform.position.y);
 			break;
 		case 0:
 			choosTIle.transform.position = new Vector2(choosTIle.transform.position.x, choosTIle.transform.position.y - 5f);
 			break;
 		case 1:
-			choosTIle.transform.position = new Vector2(choosTIle.transform.position.x - 5, choosTIle.transform.position.y);
+			choosTIle.transform.position = new Vector2(choosTIle.transform.position.x + 5, choosTIle.transform.position.y);
 			break;
 		}
 

@@ -769,6 +769,8 @@ public class VALVONIXBoardManager : VALVONIXSingletonClass<VALVONIXBoardManager>
 			// = 40, and each tile shows ceil(40 * 0.1) = 4.
 			int totalScore = deleteArrayCount * 10 * deleteArrayCount;
 			int score = (int)Mathf.Ceil(totalScore * 0.1f);
+			// Input waits for the clear, so no preview is drawn on a cell whose gem is still hiding.
+			mIsOnAnimation = true;
 			foreach (KeyValuePair < VALVONIXBackgroundTile, int > hps in tempDict)
 			{
 				tileAnim(hps.Key, hps.Value, score);
@@ -792,6 +794,7 @@ public class VALVONIXBoardManager : VALVONIXSingletonClass<VALVONIXBoardManager>
 
     private void finishTileAnim(int totalScore)
     {
+        mIsOnAnimation = false;
         VALVONIXGameManager.mGPlayerScore += totalScore;
         VALVONIXSingletonClass<VALVONIXGameManager>.Instance.mGameCanvas.mGameplayPanelUI.updateScoreText(VALVONIXGameManager.mGPlayerScore);
         VALVONIXSingletonClass<VALVONIXGameManager>.Instance.compareCurrentScore();

@@ -60,8 +60,8 @@ public class VALVONIXChooseTile : VALVONIXObjectPool
         for (int i = 0; i < mView.Length; i++)
         {
             SpriteRenderer spriteRender = mView[i];
-            // Spreads each block to 1.2 times its local offset while the piece is lifted.
-            spriteRender.transform.DOLocalMove(new Vector2(spriteRender.transform.localPosition.x * 1.2f, spriteRender.transform.localPosition.y * 1.2f), 0.05f);
+            // Spreads each block to 1.2 times its rest offset while the piece is lifted.
+            spriteRender.transform.DOLocalMove(new Vector2(mOriginalPos[i].x * 1.2f, mOriginalPos[i].y * 1.2f), 0.05f);
         }
     }
 

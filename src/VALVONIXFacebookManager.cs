@@ -114,7 +114,7 @@ public class VALVONIXFacebookManager : VALVONIXSingletonClass<VALVONIXFacebookMa
 	public void shareScreenshootFacebookAPI(){
 
 		//if we already have publish actions
-		if (AccessToken.CurrentAccessToken.Permissions.Contains ("publish_actions")) {
+		if (AccessToken.CurrentAccessToken != null && AccessToken.CurrentAccessToken.Permissions.Contains ("publish_actions")) {
 			Debug.Log("have publish actions");
 			StartCoroutine (shareScreenshotFacebook());
 		}
@@ -227,6 +227,7 @@ public class VALVONIXFacebookManager : VALVONIXSingletonClass<VALVONIXFacebookMa
 		tex.ReadPixels(new Rect(0, 0, width, height), 0, 0);
 		tex.Apply();
 		byte[] screenshot = tex.EncodeToPNG();
+		Destroy(tex);
 		var wwwForm = new WWWForm();
 		wwwForm.AddBinaryData("image", screenshot, "Screenshot.png");
 		FB.API("me/photos", HttpMethod.POST, resultScreenshootFacebookApi, wwwForm);
@@ -245,6 +246,7 @@ public class VALVONIXFacebookManager : VALVONIXSingletonClass<VALVONIXFacebookMa
 		tex.ReadPixels(new Rect(0, 0, width, height), 0, 0);
 		tex.Apply();
 		byte[] screenshot = tex.EncodeToPNG();
+		Destroy(tex);
 		var wwwForm = new WWWForm();
 		wwwForm.AddBinaryData("image", VALVONIXUtil.loadImage(imagesName, imageWidth, imageHeight), "Screenshot.png");
 

@@ -82,7 +82,6 @@ public class VALVONIXGameOverPanel : VALVONIXPanelUI<VALVONIXObjectPool> {
 
 	public void rateButtonPressed(){
 		VALVONIXSoundManager.Instance.playButtonSound1 ();
-		VALVONIXSoundManager.Instance.playButtonSound1 ();
 		VALVONIXAndroidNativePopupManager.Instance.OnRatePopUp ();
 	}
 

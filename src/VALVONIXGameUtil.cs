@@ -67,8 +67,9 @@ public class VALVONIXGameUtil : MonoBehaviour
                 value /= 1000;
             }
             // The value is cut to at most two decimal places, not rounded. For example, 1.2345
-            // becomes "1.23" and 12.5 stays "12.5".
-            int index = value.ToString().IndexOf(".");
+            // becomes "1.23" and 12.5 stays "12.5", with the culture's decimal separator.
+            string separator = System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
+            int index = value.ToString().IndexOf(separator);
             if (index >= 0)
             {
                 // A three-character string such as "1.5" already has one decimal, so one digit
@@ -89,9 +90,9 @@ public class VALVONIXGameUtil : MonoBehaviour
                         strTemp = value.ToString().Substring(0, index + 3);
                     }
                     // A cut like "3.00" is reduced to the whole part, "3".
-                    if (strTemp.Contains(".00"))
+                    if (strTemp.Contains(separator + "00"))
                     {
-                        index = value.ToString().IndexOf(".");
+                        index = value.ToString().IndexOf(separator);
                         strTemp = strTemp.Substring(0, index);
                     }
                 }
@@ -141,7 +142,8 @@ public class VALVONIXGameUtil : MonoBehaviour
                 position++;
                 value /= 1000;
             }
-            int index = value.ToString().IndexOf(".");
+            string separator = System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
+            int index = value.ToString().IndexOf(separator);
             if (index >= 0)
             {
                 if (value.ToString().Length == 3)
@@ -159,9 +161,9 @@ public class VALVONIXGameUtil : MonoBehaviour
                     {
                         strTemp = value.ToString().Substring(0, index + 3);
                     }
-                    if (strTemp.Contains(".00"))
+                    if (strTemp.Contains(separator + "00"))
                     {
-                        index = value.ToString().IndexOf(".");
+                        index = value.ToString().IndexOf(separator);
                         strTemp = strTemp.Substring(0, index);
                     }
                 }
@@ -291,7 +293,7 @@ public class VALVONIXGameUtil : MonoBehaviour
         // 90
         gAnnotationArray.Add("NOG");
         gAnnotationArray.Add("UNOG");
-        gAnnotationArray.Add("DNOP");
+        gAnnotationArray.Add("DNOG");
         gAnnotationArray.Add("TNOG");
         gAnnotationArray.Add("QANOG");
         gAnnotationArray.Add("QINOG");

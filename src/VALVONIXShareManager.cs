@@ -22,6 +22,7 @@ public class VALVONIXShareManager : VALVONIXSingletonClass<VALVONIXShareManager>
 		tex.Apply ();
 		string path = Path.Combine (Application.persistentDataPath, "Screenshot.png");
 		File.WriteAllBytes (path, tex.EncodeToPNG ());
+		Destroy (tex);
 
 		AndroidJavaClass intentClass = new AndroidJavaClass ("android.content.Intent");
 		AndroidJavaObject intent = new AndroidJavaObject ("android.content.Intent");

@@ -55,9 +55,14 @@ public class VALVONIXBoardTest
 	[Fact]
 	public void fullRowAndColumnClearWithSquaredBonus()
 	{
-		using (VALVONIXTestGame game = new VALVONIXTestGame().saveBoard((x, y) => (x == 0) != (y == 0), eGroupTypeOne).start())
+		using (VALVONIXTestGame game = new VALVONIXTestGame().saveBoard((x, y) => (x == 0) != (y == 0), eGroupTypeOne, eGroupTypeOne).start())
 		{
-			game.drop(-1, 0, 0);
+			// The next piece, pressed while the lines clear, is not taken.
+			game.play("down 231 51", "move 54 41");
+			Host.SetPointer(new Vector2(54, 41), false);
+			Host.Run(0.3f);
+			game.play("down 540 51", "move 594 41", "up 594 41");
+			Assert.False(game.occupied(5, 0));
 			Assert.Equal(1 + 2 * 10 * 2, VALVONIXGameManager.mGPlayerScore);
 			for (int i = 0; i < 10; i++)
 				Assert.False(game.occupied(i, 0) || game.occupied(0, i) || VALVONIXBoardManager.Instance.mBackgroundTileArray[i].mTile);

@@ -173,6 +173,9 @@ public class VALVONIXServiceTest
 			game.play("press FacebookManager callFBLoginButton");
 			Assert.False(FB.IsLoggedIn);
 			Assert.Equal(new[] { true, false }, connected);
+			// Logged out, sharing the screenshot asks for the permission.
+			game.play("press FacebookManager shareScreenshootFacebookAPI");
+			Assert.Contains("publish_actions", AccessToken.CurrentAccessToken.Permissions);
 		}
 	}
 

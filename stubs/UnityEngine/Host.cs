@@ -154,7 +154,7 @@ namespace UnityEngine
 			}
 			else
 			{
-				((Component)o).gameObject.mComponents.Remove((Component)o);
+				if (o is Component) ((Component)o).gameObject.mComponents.Remove((Component)o);
 				o.mDestroyed = true;
 			}
 			mObjects.RemoveAll(x => x.mDestroyed);
