@@ -65,11 +65,11 @@ public class VALVONIXAnalogController : MonoBehaviour,IEnableTouch {
 
 		// Measured before clamping, so mPowerPercentage is clamped separately below.
 		Vector2 distanceVector = mAnalog.position - mAnalogBackground.position;
-		float powerVector = distanceVector.magnitude*0.01f;
+		float power = distanceVector.magnitude*0.01f;
 		Vector2 normalizedVector = distanceVector.normalized;
 		// Example: mRadius 1 and distance 150 give power 1.5, so the knob snaps back to 100 along
 		// the same direction and the percentage is 1.
-		if(powerVector > mRadius){
+		if(power > mRadius){
 			mAnalog.transform.position = new Vector2(mAnalogBackground.position.x + normalizedVector.x * mRadius*100,mAnalogBackground.position.y + normalizedVector.y * mRadius*100);
 		}
 
@@ -78,7 +78,7 @@ public class VALVONIXAnalogController : MonoBehaviour,IEnableTouch {
 		mCurrentAnalogVelocity = new Vector2(normalizedVector.y, (normalizedVector.x*-1));
 
 
-		mPowerPercentage = Mathf.Clamp (((powerVector)/mRadius), 0, 1);
+		mPowerPercentage = Mathf.Clamp (((power)/mRadius), 0, 1);
 
 		// The next delta starts from here, which keeps Translate incremental.
 		mTouchBegan = mTouchMoved;

@@ -29,11 +29,11 @@ public class VALVONIXAndroidNative
 	public static void callLocalNotif(String methodName, params System.Object[] args)
 	{
 		try {
-			String GetLocalNotifClassName = "com.zennelix.AndroidLocalNotification.LocalNotifManager";
-			var callBack = new AndroidJavaObject (GetLocalNotifClassName);
+			String localNotifClassName = "com.zennelix.AndroidLocalNotification.LocalNotifManager";
+			var plugin = new AndroidJavaObject (localNotifClassName);
 			AndroidJavaClass javaUnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject activity = javaUnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-			activity.Call("runOnUiThread", new AndroidJavaRunnable(() => callBack.CallStatic(methodName, args)));
+			activity.Call("runOnUiThread", new AndroidJavaRunnable(() => plugin.CallStatic(methodName, args)));
 		} catch(Exception e){
 			Debug.LogWarning (e.Message);
 		}
@@ -79,11 +79,11 @@ public class VALVONIXAndroidNative
 	public static void CallStaticPopup(String methodName, params System.Object[] args)
 	{
 		try {
-			String GetLocalNotifClassName = "com.zennelix.AndroidNativePopup.PopupManager";
-			var callBack = new AndroidJavaObject (GetLocalNotifClassName);
+			String popupClassName = "com.zennelix.AndroidNativePopup.PopupManager";
+			var plugin = new AndroidJavaObject (popupClassName);
 			AndroidJavaClass javaUnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject activity = javaUnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-			activity.Call("runOnUiThread", new AndroidJavaRunnable(() => callBack.CallStatic(methodName, args)));
+			activity.Call("runOnUiThread", new AndroidJavaRunnable(() => plugin.CallStatic(methodName, args)));
 		} catch(Exception e){
 			Debug.LogWarning (e.Message);
 		}

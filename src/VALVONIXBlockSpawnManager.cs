@@ -17,38 +17,38 @@ public class VALVONIXBlockSpawnManager : VALVONIXSingletonClass<VALVONIXBlockSpa
 
 	public void createBlock(eGroupType groupType, eTileType tileType, int index)
 	{
-		VALVONIXChooseTile choosTIle = mBlockTypePrefabsArray[(int)groupType].intancePool<VALVONIXChooseTile>();
+		VALVONIXChooseTile chooseTile = mBlockTypePrefabsArray[(int)groupType].intancePool<VALVONIXChooseTile>();
 
-		choosTIle.updateTileImage(tileType);
+		chooseTile.updateTileImage(tileType);
 
-		choosTIle.mTempLastTile = null;
+		chooseTile.mTempLastTile = null;
 
 		// index is -1, 0 or 1; other values skip the offset and place the piece straight on its
 		// slot.
 		Vector2 targetPos = new Vector2((VALVONIXUtil.getWorldScreen().x / 3.5f) * index, -4.2f);
 
-		choosTIle.transform.position = targetPos;
+		chooseTile.transform.position = targetPos;
 
 		switch (index)
 		{
 		case -1:
-			choosTIle.transform.position = new Vector2(choosTIle.transform.position.x - 5, choosTIle.transform.position.y);
+			chooseTile.transform.position = new Vector2(chooseTile.transform.position.x - 5, chooseTile.transform.position.y);
 			break;
 		case 0:
-			choosTIle.transform.position = new Vector2(choosTIle.transform.position.x, choosTIle.transform.position.y - 5f);
+			chooseTile.transform.position = new Vector2(chooseTile.transform.position.x, chooseTile.transform.position.y - 5f);
 			break;
 		case 1:
-			choosTIle.transform.position = new Vector2(choosTIle.transform.position.x + 5, choosTIle.transform.position.y);
+			chooseTile.transform.position = new Vector2(chooseTile.transform.position.x + 5, chooseTile.transform.position.y);
 			break;
 		}
 
-		choosTIle.transform.DOMove(targetPos, .1f);
+		chooseTile.transform.DOMove(targetPos, .1f);
 
-		choosTIle.mOriginalChoosePos = targetPos;
+		chooseTile.mOriginalChoosePos = targetPos;
 
-		choosTIle.transform.localScale = Vector3.one * .4f;
+		chooseTile.transform.localScale = Vector3.one * .4f;
 
-		mChooseArray.Add(choosTIle);
+		mChooseArray.Add(chooseTile);
 	}
 
 	public void removeChooseTile(VALVONIXChooseTile chooseTile)
@@ -73,9 +73,9 @@ public class VALVONIXBlockSpawnManager : VALVONIXSingletonClass<VALVONIXBlockSpa
 	public void createRandomBlock()
 	{
 		//지워준다
-		foreach (VALVONIXChooseTile choosTile in mChooseArray)
+		foreach (VALVONIXChooseTile chooseTile in mChooseArray)
 		{
-			choosTile.returnToPool();
+			chooseTile.returnToPool();
 		}
 
 		mChooseArray.Clear();
@@ -83,42 +83,42 @@ public class VALVONIXBlockSpawnManager : VALVONIXSingletonClass<VALVONIXBlockSpa
 		//index 0~2임, index는 -1~1
 		for (int i = -1; i < 2; i++)
 		{
-			VALVONIXChooseTile choosTIle = getRandomBlockType().intancePool<VALVONIXChooseTile>();
+			VALVONIXChooseTile chooseTile = getRandomBlockType().intancePool<VALVONIXChooseTile>();
 
-			choosTIle.updateTileImage((eTileType)UnityEngine.Random.Range(0, System.Enum.GetNames(typeof(eTileType)).Length));
+			chooseTile.updateTileImage((eTileType)UnityEngine.Random.Range(0, System.Enum.GetNames(typeof(eTileType)).Length));
 
-			choosTIle.mTempLastTile = null;
+			chooseTile.mTempLastTile = null;
 
 			// Slots sit at i times a 3.5th of the world width; for a width of 7, x is -2, 0 and 2,
 			// all at y -4.2.
 			Vector2 targetPos = new Vector2((VALVONIXUtil.getWorldScreen().x / 3.5f) * i, -4.2f);
 
-			choosTIle.transform.position = targetPos;
+			chooseTile.transform.position = targetPos;
 
 			// Each piece starts 5 units off its slot, left, below or right, and then slides in
 			// over 0.1 seconds.
 			switch (i)
 			{
 			case -1:
-				choosTIle.transform.position = new Vector2(choosTIle.transform.position.x - 5, choosTIle.transform.position.y);
+				chooseTile.transform.position = new Vector2(chooseTile.transform.position.x - 5, chooseTile.transform.position.y);
 				break;
 			case 0:
-				choosTIle.transform.position = new Vector2(choosTIle.transform.position.x, choosTIle.transform.position.y - 5f);
+				chooseTile.transform.position = new Vector2(chooseTile.transform.position.x, chooseTile.transform.position.y - 5f);
 				break;
 			case 1:
-				choosTIle.transform.position = new Vector2(choosTIle.transform.position.x + 5, choosTIle.transform.position.y);
+				chooseTile.transform.position = new Vector2(chooseTile.transform.position.x + 5, chooseTile.transform.position.y);
 				break;
 			}
 
-			choosTIle.transform.DOMove(targetPos, .1f);
+			chooseTile.transform.DOMove(targetPos, .1f);
 
 			// The slot position is stored rather than the start position, so a piece returns to
 			// its resting place.
-			choosTIle.mOriginalChoosePos = targetPos;
+			chooseTile.mOriginalChoosePos = targetPos;
 
-			choosTIle.transform.localScale = Vector3.one * .4f;
+			chooseTile.transform.localScale = Vector3.one * .4f;
 
-			mChooseArray.Add(choosTIle);
+			mChooseArray.Add(chooseTile);
 		}
 	}
 
@@ -132,9 +132,9 @@ public class VALVONIXBlockSpawnManager : VALVONIXSingletonClass<VALVONIXBlockSpa
 
 	public void clearBlock()
 	{
-		foreach (VALVONIXChooseTile choosTile in mChooseArray)
+		foreach (VALVONIXChooseTile chooseTile in mChooseArray)
 		{
-			choosTile.returnToPool();
+			chooseTile.returnToPool();
 		}
 		mChooseArray.Clear();
 	}
@@ -142,9 +142,9 @@ public class VALVONIXBlockSpawnManager : VALVONIXSingletonClass<VALVONIXBlockSpa
 	public void resetChooseBlock()
 	{
 		//지워준다
-		foreach (VALVONIXChooseTile choosTile in mChooseArray)
+		foreach (VALVONIXChooseTile chooseTile in mChooseArray)
 		{
-			choosTile.returnToPool();
+			chooseTile.returnToPool();
 		}
 
 		mChooseArray.Clear();

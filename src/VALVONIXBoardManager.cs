@@ -493,11 +493,11 @@ public class VALVONIXBoardManager : VALVONIXSingletonClass<VALVONIXBoardManager>
 	/// </summary>
 	public int checkDeleteCol(VALVONIXBackgroundTile backgroundTile)
 	{
-		int  row = backgroundTile.mNode.mGridX;
-		int col = backgroundTile.mNode.mGridY;
+		int  col = backgroundTile.mNode.mGridX;
+		int row = backgroundTile.mNode.mGridY;
 		for (int i = 0; i < 10; i++)
 		{
-			backgroundTile = mBackgroundTileArray[row + 10 * i];
+			backgroundTile = mBackgroundTileArray[col + 10 * i];
 			if (!backgroundTile.mIsOccupied)
 			{
 				return -1;
@@ -511,11 +511,11 @@ public class VALVONIXBoardManager : VALVONIXSingletonClass<VALVONIXBoardManager>
 	/// </summary>
 	public int checkDeleteRow(VALVONIXBackgroundTile backgroundTile)
 	{
-		int  row = backgroundTile.mNode.mGridX;
-		int col = backgroundTile.mNode.mGridY;
+		int  col = backgroundTile.mNode.mGridX;
+		int row = backgroundTile.mNode.mGridY;
 		for (int i = 0; i < 10; i++)
 		{
-			backgroundTile = mBackgroundTileArray[i + 10 * col];
+			backgroundTile = mBackgroundTileArray[i + 10 * row];
 			if (!backgroundTile.mIsOccupied)
 			{
 				return -1;
@@ -674,8 +674,8 @@ public class VALVONIXBoardManager : VALVONIXSingletonClass<VALVONIXBoardManager>
 			{
 				for (int index = 0; index < tempCheckCount + 1; index++)
 				{
-					int tempA = firstTile.mNode.mGridX + index;
-					VALVONIXBackgroundTile tempBackgroundTile = mBackgroundTileArray[tempA + 10 * rowArray[i]];
+					int tempGridX = firstTile.mNode.mGridX + index;
+					VALVONIXBackgroundTile tempBackgroundTile = mBackgroundTileArray[tempGridX + 10 * rowArray[i]];
 					addDictFuct(tempDict, tempBackgroundTile, 0);
 				}
 			}
@@ -736,8 +736,8 @@ public class VALVONIXBoardManager : VALVONIXSingletonClass<VALVONIXBoardManager>
 			{
 				for (int index = 0; index < tempCheckCount + 1; index++)
 				{
-					int tempA = firstTile.mNode.mGridY + index;
-					VALVONIXBackgroundTile tempBackgroundTile = mBackgroundTileArray[colArray[i] + 10 * tempA];
+					int tempGridY = firstTile.mNode.mGridY + index;
+					VALVONIXBackgroundTile tempBackgroundTile = mBackgroundTileArray[colArray[i] + 10 * tempGridY];
 					addDictFuct(tempDict, tempBackgroundTile, 0);
 				}
 			}
@@ -747,17 +747,17 @@ public class VALVONIXBoardManager : VALVONIXSingletonClass<VALVONIXBoardManager>
 			}
 			for (int index = 1; index < 10; index++)
 			{
-				int tempLeft = lastTile.mNode.mGridY + index;
-				int tempRight = firstTile.mNode.mGridY - index;
-				if (tempLeft >= 0 && tempLeft < 10)
+				int tempTop = lastTile.mNode.mGridY + index;
+				int tempBottom = firstTile.mNode.mGridY - index;
+				if (tempTop >= 0 && tempTop < 10)
 				{
-					VALVONIXBackgroundTile tempBackgroundTileLeft = mBackgroundTileArray[colArray[i] + 10 * tempLeft];
-					addDictFuct(tempDict, tempBackgroundTileLeft, index);
+					VALVONIXBackgroundTile tempBackgroundTileTop = mBackgroundTileArray[colArray[i] + 10 * tempTop];
+					addDictFuct(tempDict, tempBackgroundTileTop, index);
 				}
-				if (tempRight >= 0 && tempRight < 10)
+				if (tempBottom >= 0 && tempBottom < 10)
 				{
-					VALVONIXBackgroundTile tempBackgroundTileRight = mBackgroundTileArray[colArray[i] + 10 * tempRight];
-					addDictFuct(tempDict, tempBackgroundTileRight, index);
+					VALVONIXBackgroundTile tempBackgroundTileBottom = mBackgroundTileArray[colArray[i] + 10 * tempBottom];
+					addDictFuct(tempDict, tempBackgroundTileBottom, index);
 				}
 			}
 		}
@@ -771,9 +771,9 @@ public class VALVONIXBoardManager : VALVONIXSingletonClass<VALVONIXBoardManager>
 			int score = (int)Mathf.Ceil(totalScore * 0.1f);
 			// Input waits for the clear, so no preview is drawn on a cell whose gem is still hiding.
 			mIsOnAnimation = true;
-			foreach (KeyValuePair < VALVONIXBackgroundTile, int > hps in tempDict)
+			foreach (KeyValuePair < VALVONIXBackgroundTile, int > tileIndex in tempDict)
 			{
-				tileAnim(hps.Key, hps.Value, score);
+				tileAnim(tileIndex.Key, tileIndex.Value, score);
 			}
 
             Sequence seq = DOTween.Sequence();

@@ -46,11 +46,11 @@ public class VALVONIXFacebookManager : VALVONIXSingletonClass<VALVONIXFacebookMa
 		if (!string.IsNullOrEmpty(result.Url))
 		{
 			Uri uri = new System.Uri(result.Url);
-			int i1 = uri.Query.IndexOf("request_ids");
+			int requestIdsIndex = uri.Query.IndexOf("request_ids");
 
-			Debug.Log("deepLinkCallback index" + i1);
+			Debug.Log("deepLinkCallback index" + requestIdsIndex);
 
-			if (i1 != -1 )
+			if (requestIdsIndex != -1 )
 			{
 
 			}

@@ -57,8 +57,8 @@ public class VALVONIXNativeDialog
 	/// Each call creates and shows a new native dialog.
 	/// </summary>
 	public void init(){
-		VALVONIXAndroidDialog dia = VALVONIXAndroidDialog.Create (title, message, yesButton, noButton);
-		dia.urlString = urlString;
+		VALVONIXAndroidDialog dialog = VALVONIXAndroidDialog.Create (title, message, yesButton, noButton);
+		dialog.urlString = urlString;
 	}
 	#endregion
 }

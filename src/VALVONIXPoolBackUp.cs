@@ -13,16 +13,16 @@ public class VALVONIXPoolBackUp : MonoBehaviour
 	{
 		for (int i = 0; i < mObjectPoolArray.Length; i++) {
 			for (int j = 0; j < 10; j++) {
-				VALVONIXObjectPool a = mObjectPoolArray [i].intancePool<VALVONIXObjectPool> ();
-				mPoolArray.Add (a);
+				VALVONIXObjectPool poolObject = mObjectPoolArray [i].intancePool<VALVONIXObjectPool> ();
+				mPoolArray.Add (poolObject);
 			}
 		}
 		// Every instance is taken before any is returned, so each pool ends up holding 10 idle
 		// objects rather than reusing the same one.
 		while (mPoolArray.Count > 0) {
-			VALVONIXObjectPool a = mPoolArray [0];
-			mPoolArray.Remove (a);
-			a.returnToPool ();
+			VALVONIXObjectPool poolObject = mPoolArray [0];
+			mPoolArray.Remove (poolObject);
+			poolObject.returnToPool ();
 		}
 		Destroy (gameObject);
 	}
