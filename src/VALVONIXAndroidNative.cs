@@ -44,7 +44,7 @@ public class VALVONIXAndroidNative
 	{
 		// Fractional seconds are dropped: 90.7 s becomes 90, then 90000 ms. Color.white packs to
 		// 16777215.
-		SendNotification(id, (long)(int)delay.TotalSeconds, title, message, Color.white, true, true, true);
+		SendNotification(id, (int)delay.TotalSeconds, title, message, Color.white, true, true, true);
 	}
 
 	/// <summary>

@@ -68,12 +68,12 @@ public class VALVONIXAndroidNativePopupManager : VALVONIXSingletonClass<VALVONIX
 	}
 
 	public void OnMessagePopUp(){
-		// The constructor already shows the popup; the local variable is not needed to keep it.
-		VALVONIXNativeMessage paramMessage = new VALVONIXNativeMessage ("ZENNELIX", "Do you wants to know about ZENNELIX");
+		// The constructor shows the popup.
+		new VALVONIXNativeMessage ("ZENNELIX", "Do you wants to know about ZENNELIX");
 	}
 
 	public void customPopUp(string header, string desc){
-		VALVONIXNativeMessage paramMessage = new VALVONIXNativeMessage (header, desc);
+		new VALVONIXNativeMessage (header, desc);
 	}
 
 	/// <summary>

@@ -41,7 +41,7 @@ public class VALVONIXBoardManager : VALVONIXSingletonClass<VALVONIXBoardManager>
     }
 
     // Update is called once per frame
-    new public void Update()
+    public void Update()
     {
     }
 
@@ -68,7 +68,7 @@ public class VALVONIXBoardManager : VALVONIXSingletonClass<VALVONIXBoardManager>
                 // Each tile's slide lasts 0.01 s longer than the one before, so the board fills in
                 // a ripple. The last of the 100 tiles takes about 1 s.
                 backgroundTile.transform.DOMove(endPos, 0.01f * delay);
-				backgroundTile.mNode = new VALVONIXNode(j, i, (Vector2)endPos);
+				backgroundTile.mNode = new VALVONIXNode(j, i, endPos);
                 mBackgroundTileArray.Add(backgroundTile);
                 backgroundTile.transform.SetParent(parentObj.transform, false);
                 delay++;
@@ -314,7 +314,6 @@ public class VALVONIXBoardManager : VALVONIXSingletonClass<VALVONIXBoardManager>
 							if (mTempBackgroundTile != backgroundTile)
 							{
 								mTempBackgroundTile = backgroundTile;
-								mPredictArray = new List<VALVONIXBackgroundTile>();
 								mPredictArray = checkReplace(backgroundTile, mCurrentChooseTile);
 								// updateBlock returns every unoccupied cell's tile to the pool,
 								// which removes the old ghost before the new one is drawn.
@@ -494,7 +493,6 @@ public class VALVONIXBoardManager : VALVONIXSingletonClass<VALVONIXBoardManager>
 	public int checkDeleteCol(VALVONIXBackgroundTile backgroundTile)
 	{
 		int  col = backgroundTile.mNode.mGridX;
-		int row = backgroundTile.mNode.mGridY;
 		for (int i = 0; i < 10; i++)
 		{
 			backgroundTile = mBackgroundTileArray[col + 10 * i];
@@ -511,7 +509,6 @@ public class VALVONIXBoardManager : VALVONIXSingletonClass<VALVONIXBoardManager>
 	/// </summary>
 	public int checkDeleteRow(VALVONIXBackgroundTile backgroundTile)
 	{
-		int  col = backgroundTile.mNode.mGridX;
 		int row = backgroundTile.mNode.mGridY;
 		for (int i = 0; i < 10; i++)
 		{

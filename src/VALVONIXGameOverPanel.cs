@@ -47,7 +47,7 @@ public class VALVONIXGameOverPanel : VALVONIXPanelUI<VALVONIXObjectPool> {
 
 		JFKGPSManager.Instance.postLeaderBoard ();
 		VALVONIXSoundManager.Instance.stopBackgroundMusic ();
-		VALVONIXSoundManager.Instance.playGameOver ();;
+		VALVONIXSoundManager.Instance.playGameOver ();
 		VALVONIXGameManager.mGIsOnGamePlay = false;
 		updateContent ();
 		VALVONIXAnimationFactory.panelPopOutAnimType1 (mPanel, showAnimFinish);

@@ -43,7 +43,6 @@ public class VALVONIXGameUtil : MonoBehaviour
         if (value >= double.MaxValue)
         {
             value = double.MaxValue;
-            string strTemp = value.ToString();
             int position = 0;
             while (value >= 1000)
             {
@@ -59,7 +58,6 @@ public class VALVONIXGameUtil : MonoBehaviour
         if (value >= 1000000) // Million to above
         {
             string strTemp = string.Empty;
-            string temp2 = value.ToString();
             int position = 0;
             while (value >= 1000)
             {
@@ -123,7 +121,6 @@ public class VALVONIXGameUtil : MonoBehaviour
         if (value >= double.MaxValue)
         {
             value = double.MaxValue;
-            string strTemp = value.ToString();
             int position = 0;
             while (value >= 1000)
             {
@@ -135,7 +132,6 @@ public class VALVONIXGameUtil : MonoBehaviour
         if (value >= 1000000) // Million to above
         {
             string strTemp = string.Empty;
-            string temp2 = value.ToString();
             int position = 0;
             while (value >= 1000)
             {

@@ -17,7 +17,7 @@ public class VALVONIXNativeMessage
 
 	
 		private void init(string title, string message, string ok){
-			VALVONIXAndroidMessage mes = VALVONIXAndroidMessage.Create (title, message, ok);
+			VALVONIXAndroidMessage.Create (title, message, ok);
 		}
 	
 		#endregion
